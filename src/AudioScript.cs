@@ -160,7 +160,6 @@ public class AudioScript : MonoBehaviour {
     }
     public void stopWalkingSound()
     {
-        // Stops only AttackSource.
-        AttackSource.Stop();
+        walkSource.Stop();
     }
 }

@@ -13,6 +13,7 @@ public class ClickListeners : MonoBehaviour {
 	public bool isJoyStickTouched;
 	public GameObject Controls;
 	public GameObject Pause;
+	public GameObject Jump;
 	public GameObject PauseObj;
 	CharacterController controller;
 	Vector3 mainCameraActualPosition;
@@ -28,6 +29,7 @@ public class ClickListeners : MonoBehaviour {
 
 		Pause.GetComponent<DialogButton> ().TouchDown_Click_Event += new System.Action<GameObject> (PauseClickListener);
 		Pause.GetComponent<DialogButton> ().TouchUp_Click_Event += new System.Action<GameObject> (PauseUpClickListener);
+		Jump.GetComponent<DialogButton> ().TouchUp_Click_Event += new System.Action<GameObject> (JumButtonClickListener);
 
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
 
@@ -116,9 +118,6 @@ public class ClickListeners : MonoBehaviour {
 	void Awake()
 	{
 		GameObject Horse = transform.GetChild(0).gameObject;
-		// DogId is overwritten here, so the third texture is the one always applied regardless of
-		// the selection.
-		StaticVariables.DogId = 3;
 		if(StaticVariables.DogId == 1)
 		{
 			Horse.transform.renderer.material.mainTexture = ((Texture) Resources.Load("GermanShepherdTexture_01", typeof(Texture)));

@@ -64,8 +64,8 @@ public class FreeModeOrChallengeClickListeners  : MonoBehaviour {
 
 		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
-			// Escape goes to HorseSelection, while the Back button goes to DogSelection.
-			Application.LoadLevel("HorseSelection");
+			// Escape goes where the Back button goes.
+			Application.LoadLevel("DogSelection");
 		}
 	}
 }

@@ -55,6 +55,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 						isJoyStickTouched = false;
 						joyTrans.position = joystickOrigionalpos;
 						fingerId = -1;
+						StaticVariables.isHorseMoving = false;
 						runIdleAnim();
 					}
 				}
@@ -75,7 +76,6 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		{
 			isJoyStickTouched = false;
 			joyTrans.position = joystickOrigionalpos;
-			// Only the mouse release clears isHorseMoving; the touch release path does not.
 			StaticVariables.isHorseMoving = false;
 			runIdleAnim();
 		}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class terror_Status : MonoBehaviour {
+
+	public bool IsAlive = true;
+}
