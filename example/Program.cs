@@ -136,8 +136,8 @@ static class Host
 		}
 		else
 		{
-			a.SendMessage("OnCollisionEnter", new Collision { gameObject = b, collider = cb });
-			b.SendMessage("OnCollisionEnter", new Collision { gameObject = a, collider = ca });
+			a.SendMessage("OnCollisionEnter", new Collision { gameObject = b });
+			b.SendMessage("OnCollisionEnter", new Collision { gameObject = a });
 		}
 	}
 

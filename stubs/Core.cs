@@ -162,7 +162,7 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 30;
 		/// Scaled time (what WaitForSeconds counts) and real time (what sounds play in).
-		public static double time, realtime;
+		internal static double time, realtime;
 		public static object pendingLevel;
 		public static Vector3 mousePosition;
 		public static bool mouseHeld;

@@ -9,9 +9,9 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
-	public enum ScreenOrientation { Portrait, LandscapeLeft }
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
-	public enum KeyCode { Escape, Space, F }
+	public enum ScreenOrientation { LandscapeLeft }
+	public enum TouchPhase { Began, Moved, Ended }
+	public enum KeyCode { Escape }
 
 	public static class Time
 	{
@@ -129,11 +129,7 @@ namespace UnityEngine
 	{
 		public void Move(Vector3 motion) => transform.position += motion;
 	}
-	public class Collision
-	{
-		public GameObject gameObject;
-		public Collider collider;
-	}
+	public class Collision { public GameObject gameObject; }
 	public struct RaycastHit { public Collider collider; }
 
 	public static class Physics
