@@ -37,7 +37,7 @@ static class Host
 				Frame();
 				break;
 			case "wait":
-				for (int n = Frames(a[1]); n > 0; n--) Frame();
+				for (int n = Frames(float.Parse(a[1])); n > 0; n--) Frame();
 				break;
 			case "key":
 				Engine.keys.Add(a[1].ToLowerInvariant());
@@ -69,7 +69,7 @@ static class Host
 		}
 	}
 
-	static int Frames(string seconds) => (int)Math.Round(float.Parse(seconds) / Engine.FrameTime);
+	static int Frames(float seconds) => (int)Math.Round(seconds / Engine.FrameTime);
 
 	static void Frame()
 	{
@@ -88,7 +88,7 @@ static class Host
 	static void Drag(Vector3 at, Vector3 by, float seconds, GameObject tap)
 	{
 		Pointer(at, TouchPhase.Began);
-		for (int n = Frames(seconds.ToString()); n > 0; n--) Pointer(at + by, TouchPhase.Moved);
+		for (int n = Frames(seconds); n > 0; n--) Pointer(at + by, TouchPhase.Moved);
 		if (tap != null)
 		{
 			Pointer(at + by, TouchPhase.Moved, new Touch { position = ScreenPoint(tap), phase = TouchPhase.Began, fingerId = 1 });
