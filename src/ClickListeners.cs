@@ -60,6 +60,7 @@ public class ClickListeners : MonoBehaviour {
 			animation.Stop ();
 			animation.Play("Jump");
 			isjumped = true;
+			StopAllCoroutines();
 			StartCoroutine(JumpContinue());
 		}
 	}

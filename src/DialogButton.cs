@@ -304,7 +304,7 @@ public class DialogButton : MonoBehaviour {
 						
 						
 						//Performing the actions in the TouchUp_Click_Event
-						if(TouchUp_Click_Event != null)
+						if(!disabled && TouchUp_Click_Event != null)
 						{
 							TouchUp_Click_Event(transform.gameObject);
 						}

@@ -99,6 +99,7 @@ namespace UnityEngine
 	{
 		/// Runs the routine to its first yield at once; the frame loop resumes it.
 		public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Routine { owner = this, body = routine });
+		public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -172,7 +173,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
-		static readonly List<Routine> routines = new List<Routine>();
+		internal static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int frame;
 

@@ -33,6 +33,32 @@ public class GameStateTests
 	}
 
 	[Fact]
+	public void A_disabled_button_answers_no_mouse_click()
+	{
+		var printed = new StringWriter();
+		Console.SetOut(printed);
+		GameObject b = new GameObject("Button");
+		b.transform.position = new Vector3(0, 0, 10);
+		b.AddComponent<Collider>();
+		DialogButton button = b.AddComponent<DialogButton>();
+		button.cam = new GameObject("HudCamera").AddComponent<Camera>();
+		button.SetDisable(true);
+		int clicks = 0;
+		button.TouchDown_Click_Event += sender => clicks++;
+		button.TouchUp_Click_Event += sender => clicks++;
+		Engine.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		foreach (bool held in new[] { false, true, false })
+		{
+			Engine.mouseHeld = held;
+			Engine.Step();
+		}
+		Engine.Clear();
+		// The release came over the pressed button, and neither event ran.
+		Assert.Contains("pAUSE CLICK", printed.ToString());
+		Assert.Equal(0, clicks);
+	}
+
+	[Fact]
 	public void Ads_off_is_saved_at_once_and_resets_clear_only_their_state()
 	{
 		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory("dog").FullName);
