@@ -79,66 +79,66 @@ public class AudioScript : MonoBehaviour {
     /// 5 trot, 6 walk, 7 run, 8 single wheen, 9 crash, 11 element get, 12 attack, -1 background. A
     /// code with no branch plays nothing.
     /// </summary>
-    public void playMusic(int animation) {
+    public void playMusic(int clipCode) {
       if(StaticVariables.soundsEnabled)
       {     
         // Most codes are skipped while their clip is already playing, so repeated calls do not
         // restart it. Codes 2 and 8 restart every time.
-        if(animation==0 && !RoarSource.isPlaying )
+        if(clipCode==0 && !RoarSource.isPlaying )
         {            
              RoarSource.Play();
         }
-        else if(animation == 1 && !ShortAttackSource.isPlaying)
+        else if(clipCode == 1 && !ShortAttackSource.isPlaying)
         {
             ShortAttackSource.Play();
         }
-        else if (animation == 3 && !DeerDeathSource.isPlaying)
+        else if (clipCode == 3 && !DeerDeathSource.isPlaying)
         {
             DeerDeathSource.Play();
         }  
-        else if(animation == 4 && !AnimalAttackSource.isPlaying )
+        else if(clipCode == 4 && !AnimalAttackSource.isPlaying )
         {
             AnimalAttackSource.Play();
         }
-        else if(animation == 2)
+        else if(clipCode == 2)
         {
             eatingSource.Play();
         }
-        else if (animation == -1)
+        else if (clipCode == -1)
         {
             bgMusicAudioSource.Play();
         }
-        else if (animation == 5)
+        else if (clipCode == 5)
         {
             // Footsteps stay silent while the jump/rear-up or stand animation flag is set.
             if(!trotClipSource.isPlaying && !StaticVariables.isHorseAnimatingJumporRearUp && !StaticVariables.isStandAnimRunning)
                 trotClipSource.Play();            
         }
-        else if (animation == 6)
+        else if (clipCode == 6)
         {
             if (!walkSource.isPlaying && !StaticVariables.isHorseAnimatingJumporRearUp && !StaticVariables.isStandAnimRunning)
             {
                 walkSource.Play();
             }
         }
-        else if (animation == 7)
+        else if (clipCode == 7)
         {
             if (!runSource.isPlaying && !StaticVariables.isHorseAnimatingJumporRearUp && !StaticVariables.isStandAnimRunning)
                 runSource.Play();
         }
-        else if (animation == 8)
+        else if (clipCode == 8)
         {
             singleWheenSource.Play();
         }
-        else if (animation == 9 && !crashSource.isPlaying)
+        else if (clipCode == 9 && !crashSource.isPlaying)
         {
             crashSource.Play();
         }
-        else if (animation == 11 && !ElementGetSource.isPlaying)
+        else if (clipCode == 11 && !ElementGetSource.isPlaying)
         {
             ElementGetSource.Play();
         }
-        else if (animation == 12 && !AttackSource.isPlaying)
+        else if (clipCode == 12 && !AttackSource.isPlaying)
         {
             AttackSource.Play();
         }
@@ -147,7 +147,7 @@ public class AudioScript : MonoBehaviour {
       {
         // With sound off, only -2 does anything, stopping the background. With sound on, -2 has no
         // effect.
-        if(animation == -2)
+        if(clipCode == -2)
         {
             bgMusicAudioSource.Stop();
         }
