@@ -12,14 +12,14 @@ public class DeerBehaviour : MonoBehaviour
 	public GameObject Dead;
 	public GameObject DeadParent;
 	public Transform[] Target;
-	int i;
+	int targetIndex;
 	AudioScript mAudioScript;
 	public NavMeshAgent mNavMeshAgent;
-	bool isonetime;
-	bool oneIndex;
+	bool isPlayerNear;
+	bool canFlee;
 	bool isNavMesh;
 	bool isDeathComes;
-	bool oneCounter = true;
+	bool isAlive = true;
 
 	// Use this for initialization
 	void Start () 
@@ -36,26 +36,26 @@ public class DeerBehaviour : MonoBehaviour
 
 	
 		if (dist < 50) {
-			isonetime = true;
+			isPlayerNear = true;
 		}
 		else
-			isonetime = false;
+			isPlayerNear = false;
 
 
-		if (isonetime && oneIndex)
+		if (isPlayerNear && canFlee)
 		{
-			isonetime = false;
-			oneIndex = false;
-			// Random.Range with ints excludes the upper bound, so i is 0 to 5; Target needs at
-			// least six entries.
-			i = Random.Range(0,6);
+			isPlayerNear = false;
+			canFlee = false;
+			// Random.Range with ints excludes the upper bound, so targetIndex is 0 to 5; Target needs
+			// at least six entries.
+			targetIndex = Random.Range(0,6);
 			Dead.animation.Play("Run");
-			Dead.GetComponent<NavMeshAgent>().destination = Target[i].position;
+			Dead.GetComponent<NavMeshAgent>().destination = Target[targetIndex].position;
 		}
 
 		if (isDeathComes)
 		{
-			isonetime = false;
+			isPlayerNear = false;
 			InitializeDeath();
 		}
 
@@ -67,7 +67,7 @@ public class DeerBehaviour : MonoBehaviour
 			{
 				if(!mNavMeshAgent.hasPath || mNavMeshAgent.velocity.sqrMagnitude == 0.0f)
 				{
-					oneIndex = true;
+					canFlee = true;
 					Dead.animation.Play("Idle");
 				}
 			}
@@ -97,11 +97,11 @@ public class DeerBehaviour : MonoBehaviour
 	void InitializeDeath()
 	{
 		isNavMesh = true;
-		// oneCounter makes the death run once even though isDeathComes stays true every frame.
-		if (oneCounter) 
+		// isAlive makes the death run once even though isDeathComes stays true every frame.
+		if (isAlive) 
 		{
 			mAudioScript.playMusic(3);
-			oneCounter = false;
+			isAlive = false;
 			Dead.GetComponent<NavMeshAgent>().enabled = false;
 			Dead.GetComponent<Animation>().enabled = false;
 			DeadParent.GetComponent<SkinnedMeshRenderer>().enabled = false;
