@@ -147,11 +147,11 @@ public class PlayerJoyStickMouse : MonoBehaviour
 				animIndex = 1;
 		}
 	}
-	public void runWalkAnim(int animIndexX)
+	public void runWalkAnim(int clipIndex)
 	{
 		if (!StaticVariables.isHorseAnimatingJumporRearUp)
 		{
-			player.animation.Play(AnimationClipsWalk[animIndexX]);
+			player.animation.Play(AnimationClipsWalk[clipIndex]);
 		}
 	}
 	
